@@ -34,8 +34,11 @@ public class CodeCard : MonoBehaviour
     }
 
     private void SetButton() {
-        // When the controller is null, as on clue cards, a click throws instead of validating.
-        btn.onClick.AddListener(() => parentController.ValidateCard(cardIndex, this));
+        // When the controller is null, as on clue cards, the card gets no listener and a click
+        // does nothing.
+        if (parentController != null) {
+            btn.onClick.AddListener(() => parentController.ValidateCard(cardIndex, this));
+        }
     }
 
 }

@@ -14,8 +14,9 @@ public class GridController : Photon.MonoBehaviour
 
     /// <summary>
     /// Only the master rolls the grid and the answer, so every client builds the same cards from
-    /// one RPC.
+    /// one RPC. A right guess elsewhere asks the master for it by RPC.
     /// </summary>
+    [PunRPC]
     private void GenerateGrid()
     {
         if (PhotonNetwork.isMasterClient)
@@ -116,7 +117,7 @@ public class GridController : Photon.MonoBehaviour
 
             ClearGrid();
             
-            GenerateGrid();
+            photonView.RPC("GenerateGrid", PhotonTargets.MasterClient);
         }
         else {
             Debug.Log("Incorrect card, Index: " + _index);

@@ -16,6 +16,7 @@ public class PlayerNetwork : Singleton<PlayerNetwork> {
         // Name99998.
         Name = "Name" + Random.Range(10000, 99999);
         PhotonNetwork.playerName = Name;
+        SceneManager.sceneLoaded += OnLevelFinishedLoading;
     }
 
     private void OnJoinedRoom() {

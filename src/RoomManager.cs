@@ -13,7 +13,7 @@ public class RoomManager : Photon.MonoBehaviour {
         Instance = this;
         GetSpots();
         SetLeaveButton();
-        EnableButtons(true);
+        EnableButtons(PhotonNetwork.room.PlayerCount == PhotonNetwork.room.MaxPlayers);
         startBtn.onClick.AddListener(() => StartGame());
 	}
 
@@ -37,7 +37,7 @@ public class RoomManager : Photon.MonoBehaviour {
     }
 
     /// <summary>
-    /// Slots are filled in player-list order; slots are not cleared when the player count drops.
+    /// Slots are filled in player-list order; slots past the player count are emptied.
     /// </summary>
     private void GetSpots() {
         int i = 0;
@@ -45,6 +45,10 @@ public class RoomManager : Photon.MonoBehaviour {
         foreach (var player in PhotonNetwork.playerList) {
             slots[i].SetSlot(player);
             i++;
+        }
+
+        for (; i < slots.Length; i++) {
+            slots[i].PlayerNameText.text = string.Empty;
         }
     }
     private void EnableButtons(bool _enabled) {
