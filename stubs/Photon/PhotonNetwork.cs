@@ -177,7 +177,7 @@ public static class PhotonNetwork {
 }
 
 // PUN's hidden handler: dispatches what arrived, once a frame, kept across scenes.
-public class PhotonHandler : MonoBehaviour {
+internal class PhotonHandler : MonoBehaviour {
     private void Update() {
         while (PhotonNetwork.inbox.TryDequeue(out var message)) PhotonNetwork.Receive(message);
     }

@@ -21,6 +21,8 @@ namespace UnityEngine {
         public static bool operator ==(Object _a, Object _b) => _a is null || _b is null ? Dead(_a) && Dead(_b) : ReferenceEquals(_a, _b);
         public static bool operator !=(Object _a, Object _b) => !(_a == _b);
         public static implicit operator bool(Object _obj) => !Dead(_obj);
+        public override bool Equals(object _other) => _other is Object o && this == o;
+        public override int GetHashCode() => base.GetHashCode();
 
         public static GameObject Instantiate(GameObject _original) => Resources.Build(_original.name, _original.prefab);
 
@@ -145,9 +147,7 @@ namespace UnityEngine {
         public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
     }
 
-    public class Behaviour : Component { }
-
-    public class MonoBehaviour : Behaviour {
+    public class MonoBehaviour : Component {
         internal bool started;
     }
 
