@@ -80,7 +80,7 @@ internal static class Server {
                 Send(_c, "lobby");
                 Send(_c, RoomList());
                 break;
-            case "create": // name, visible, open, max players
+            case "create" when _c.Room == null: // name, visible, open, max players
                 var name = _m[1] != "" ? _m[1] : "Room" + Guid.NewGuid().ToString("N").Substring(0, 8);
                 if (rooms.Any(r => r.Name == name)) {
                     Send(_c, "fail", "create", 32766, "A room named " + name + " already exists");
@@ -90,7 +90,7 @@ internal static class Server {
                     Enter(_c, room, "created");
                 }
                 break;
-            case "join":
+            case "join" when _c.Room == null:
                 var found = rooms.FirstOrDefault(r => r.Name == _m[1]);
                 if (found == null) {
                     Send(_c, "fail", "join", 32758, "No room named " + _m[1]);
@@ -113,7 +113,6 @@ internal static class Server {
     }
 
     private static void Enter(Client _c, GameRoom _room, string _event) {
-        if (_c.Room != null) return;
         _c.InLobby = false;
         _c.Room = _room;
         _room.Members.Add(_c);
@@ -143,7 +142,7 @@ internal static class Server {
         var room = _from.Room;
         if (room == null) return;
         if (_target == "buffered") room.Buffered.Add(_rpc);
-        foreach (var to in room.Members.ToList()) {
+        foreach (var to in room.Members) {
             bool wanted = _target == "master" ? to == room.Members[0]
                 : _target == "others" || _target == "buffered" ? to != _from
                 : to.Id.ToString() == _target;
