@@ -103,8 +103,8 @@ public static class PhotonNetwork {
     // runs a [PunRPC] method on the view's components, whether or not its object is active
     internal static void Execute(int _viewId, string _method, object[] _args) {
         var view = UnityEngine.Object.FindObjectsOfType<PhotonView>(true).FirstOrDefault(v => v.viewID == _viewId);
-        var target = view?.GetComponents<UnityEngine.MonoBehaviour>().FirstOrDefault(b =>
-            b.GetType().GetMethod(_method, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic)?.IsDefined(typeof(PunRPC), true) == true);
+        var target = view?.GetComponents<UnityEngine.MonoBehaviour>()
+            .FirstOrDefault(b => Engine.Method(b, _method)?.IsDefined(typeof(PunRPC), true) == true);
         if (target == null) {
             Debug.LogError($"RPC {_method} has no [PunRPC] method on view {_viewId}");
             return;

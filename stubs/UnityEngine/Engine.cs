@@ -58,9 +58,13 @@ namespace UnityEngine {
 
         public static void AddScene(string _name, Action _build) => scenes[_name] = _build;
 
+        // a script's method by name, public or not
+        public static MethodInfo Method(Component _target, string _name) =>
+            _target.GetType().GetMethod(_name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+
         // Calls a script's message if it has one; what it throws is printed and the frame goes on.
         public static void Send(Component _target, string _message, params object[] _args) {
-            var method = _target.GetType().GetMethod(_message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            var method = Method(_target, _message);
             try {
                 method?.Invoke(_target, method.GetParameters().Length == 0 ? null : _args);
             } catch (TargetInvocationException e) {
