@@ -80,8 +80,7 @@ public class DisplayController : Photon.MonoBehaviour {
     }
 
     /// <summary>
-    /// Assumes exactly six players in the room; with fewer, the per-player loop runs past the end
-    /// of Players.
+    /// Deals six slots; with fewer players in the room, only the slots that have a player are sent.
     /// </summary>
     public void GeneratePlayers() {
         //generate teams with random indices
@@ -137,7 +136,7 @@ public class DisplayController : Photon.MonoBehaviour {
         photonView.RPC("SetRandomPlayers", PhotonTargets.All, new object[] { players });
 
         // notify players for their player index
-        for (int i = 0; i < 6; i++) {
+        for (int i = 0; i < NetworkPlayerManager.Instance.Players.Length; i++) {
             // Slot i is sent only to Players[i], so each client learns its own index in the
             // shuffled table.
             photonView.RPC("SetPlayer", NetworkPlayerManager.Instance.Players[i], new object[] { i });
@@ -197,8 +196,10 @@ public class DisplayController : Photon.MonoBehaviour {
         //populate clueCardPrefabs and pop one of them for each seer.
         for (int i = 0; i < _clueCards.Length; i++) {
             // Expects one seer per clue card, three in total, which matches role 0 given once per
-            // team.
-            photonView.RPC("OnReceiveClueCard", NetworkPlayerManager.Instance.Players[seerIndex[i]], new object[] { _clueCards[i] });
+            // team; a seer slot with no player in the room gets none.
+            if (seerIndex[i] < NetworkPlayerManager.Instance.Players.Length) {
+                photonView.RPC("OnReceiveClueCard", NetworkPlayerManager.Instance.Players[seerIndex[i]], new object[] { _clueCards[i] });
+            }
         }
 
     }
