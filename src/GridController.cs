@@ -39,7 +39,7 @@ public class GridController : Photon.MonoBehaviour
     [PunRPC]
     public void OnGenerateGrid(int[][] _cardArray)
     {
-        // gameObjects = CardPrefabs | cardStuff = CodeCard component
+        // gridObjects = card prefab instances | gridCards = their CodeCard components
 
         gridCards = new CodeCard[GridSize];
         
