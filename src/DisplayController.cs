@@ -205,8 +205,7 @@ public class DisplayController : Photon.MonoBehaviour {
     }
 
     public PhotonPlayer[] GetRandomPlayers() {
-        var _randomisedPlayers = NetworkPlayerManager.Instance.Players;
-        return _randomisedPlayers;
+        return NetworkPlayerManager.Instance.Players;
     }
 
 
