@@ -7,8 +7,11 @@ using Xunit;
 public class PlayTests {
     private const string Lobby = "JOINED THAT ĹOBBY YO!";
 
-    private static string Slot(string[] _screen, int _slot) =>
-        Regex.Match(string.Join("\n", _screen), $"text Slot{_slot}: \"(.*)\"").Groups[1].Value;
+    // the text shown by the item of that name
+    private static string Shown(string[] _screen, string _item) =>
+        Regex.Match(string.Join("\n", _screen), $"text {_item}: \"(.*)\"").Groups[1].Value;
+
+    private static string Slot(string[] _screen, int _slot) => Shown(_screen, "Slot" + _slot);
 
     private static string[] Cards(string[] _screen) =>
         _screen.Where(l => l.Contains("button CodeCard")).Select(l => l.Split(": ")[1]).ToArray();
@@ -67,7 +70,6 @@ public class PlayTests {
 
         // teams and roles, and one grid everywhere
         var screens = p.Select(x => x.Screen(s => Cards(s).Length == 9 && !s.Contains("11. text Team: \"\""))).ToArray();
-        string Shown(string[] _screen, string _text) => Regex.Match(string.Join("\n", _screen), $"text {_text}: \"(.*)\"").Groups[1].Value;
         Assert.Equal("012345", string.Concat(screens.Select(s => Shown(s, "PlayerName")).OrderBy(x => x)));
         Assert.Equal("001122", string.Concat(screens.Select(s => Shown(s, "Team")).OrderBy(x => x)));
         var grid = Cards(screens[0]);
